@@ -1,4 +1,4 @@
-using VelsaRo.SDK.Mi.Context;
+using KKMGMSuite.SDK.Mi.Context;
 using System;
 using System.Collections.Generic;
 

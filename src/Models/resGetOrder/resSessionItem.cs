@@ -1,0 +1,37 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Mi.RK7.Models.resGetOrder
+{
+
+   #region Schema Objects
+   /// <remarks/>
+   [System.SerializableAttribute()]
+   [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+   [System.ComponentModel.DesignerCategoryAttribute("code")]
+   [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+   [System.Diagnostics.DebuggerStepThroughAttribute()]
+   public partial class resSessionItem
+   {
+
+      private object[] itemsField;
+
+      /// <remarks/>
+      [System.Xml.Serialization.XmlElementAttribute("Combo", typeof(resComboItem))]
+      [System.Xml.Serialization.XmlElementAttribute("Dish", typeof(resDishItem))]
+      [System.Xml.Serialization.XmlElementAttribute("PrintCheck", typeof(PrintCheckItem))]
+      public object[] Items
+      {
+         get
+         {
+            return this.itemsField;
+         }
+         set
+         {
+            this.itemsField = value;
+         }
+      }
+   }
+
+   #endregion
+}
