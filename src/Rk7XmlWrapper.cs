@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net.Http;
 using System.Text;
@@ -30,12 +31,7 @@ namespace Mi.RK7
                     response.Content.ReadAsStream().CopyTo(output);
                 }
             }
-            catch (HttpRequestException ex)
-            {
-                errMessage = ex.Message;
-                return false;
-            }
-            catch (TaskCanceledException ex)
+            catch (Exception ex) when (ex is HttpRequestException || ex is TaskCanceledException)
             {
                 errMessage = ex.Message;
                 return false;
