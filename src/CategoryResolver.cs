@@ -48,9 +48,9 @@ namespace Mi.RK7
 
         public string Resolve(string dishId)
         {
-            // Reads the field once per check; a swap between ContainsKey and the indexer can make
-            // the indexer throw.
-            return _dishMap.ContainsKey(dishId) ? _dishMap[dishId] : "unknown";
+            // Reads the field once, so a menu swap on another thread cannot make the lookup throw.
+            string category;
+            return _dishMap.TryGetValue(dishId, out category) ? category : "unknown";
         }
     }
 }

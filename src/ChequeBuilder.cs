@@ -75,10 +75,10 @@ namespace Mi.RK7
             if (_refundLastIdsFilter.Contains(orderItem.guid)) //we proccess already this refund
                 return;
             var order = GetOrderFromString(_dataSource().GetOrderString(orderItem.guid));
-            // Only deleted orders whose name starts with "!" produce cheques. Other zero-sum
-            // orders are skipped and are not recorded, so they are fetched again every time they
-            // reappear in the list.
-            if (order.orderName.StartsWith("!") && order.deleted)
+            // Only deleted orders whose name starts with "!" and that hold a deleted printed check
+            // produce cheques. Other zero-sum orders are skipped and are not recorded, so they are
+            // fetched again every time they reappear in the list.
+            if (order.orderName.StartsWith("!") && order.deleted && GetDateTimeFromPrintCheck(order) != null)
             {
                 // A sale must exist before its refund. When this guid was never sold through here,
                 // a matching sale is registered first, using the positive sum and the finish time.
@@ -177,10 +177,9 @@ namespace Mi.RK7
                     .FindAll(dish => dish.state == 6)
                     .Select(dish =>
                     {
-                        // Integer division drops fractions. A price of "12345" becomes 123, and a
-                        // srcQuantity of 1500 becomes 1, so the position amount is 123.
-                        int price = int.Parse(dish.price) / 100;
-                        int quantity = dish.srcQuantity / 1000;
+                        // A price of "12345" becomes 123.45, and a srcQuantity of 1500 becomes 1.5.
+                        double price = int.Parse(dish.price) / 100.0;
+                        double quantity = dish.srcQuantity / 1000.0;
                         return new ChequePositionsModel(
                             dish.name,
                             quantity,
@@ -195,8 +194,8 @@ namespace Mi.RK7
                     .FindAll(combo => combo.state == 6)
                     .Select(combo =>
                     {
-                        int price = int.Parse(combo.price)/100;
-                        int quantity = int.Parse(combo.count)/1000;
+                        double price = int.Parse(combo.price)/100.0;
+                        int quantity = int.Parse(combo.count);
                         return new ChequePositionsModel(
                             combo.name,
                             (double) quantity,
@@ -208,8 +207,8 @@ namespace Mi.RK7
             chequePositions.AddRange(combos);
             var chequeModel = new ChequeModel(
                 null,
-                GetSumFromPrintCheck(order)/100*(asSale ? 1 : -1),
-                GetTimeSeconds(asSale? orderItem.FinishTime : GetDateTimeFromPrintCheck(order)),
+                GetSumFromPrintCheck(order)/100.0*(asSale ? 1 : -1),
+                GetTimeSeconds(asSale? orderItem.FinishTime : GetDateTimeFromPrintCheck(order).Value),
                 1,
                 0.0,
                 order.Waiter.name,
@@ -310,13 +309,13 @@ namespace Mi.RK7
                 .Sum();
         }
 
-        public DateTime GetDateTimeFromPrintCheck(resOrderItem order)
+        public DateTime? GetDateTimeFromPrintCheck(resOrderItem order)
         {
             return order.Session
                 .Where(s => s.Items != null)
                 .SelectMany(s => s.Items, (s, i) => i)
                 .OfType<PrintCheckItem>()
-                .First(c => c.deleted).deleteTime;
+                .FirstOrDefault(c => c.deleted)?.deleteTime;
         }
 
 

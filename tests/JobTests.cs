@@ -16,8 +16,8 @@ namespace Mi.RK7.Tests
         {
             "12/1 310 Anna [Tea 2 100 Menu&&Drinks; Soup 1 210 Menu&&Kitchen&&Soups] [delivery=1; guestscount=2]",
             "12/2 120 Boris [Salad 1 120 Menu&&Kitchen&&Salads] []",
-            "!12/3 290 Anna [Tea 1 50 Menu&&Drinks; Salad 2 240 Menu&&Kitchen&&Salads] [guestscount=1]",
-            "!12/3 -290 Anna [Tea 1 50 Menu&&Drinks; Salad 2 240 Menu&&Kitchen&&Salads] [guestscount=1]"
+            "!12/3 525.75 Anna [Tea 1.5 75.75 Menu&&Drinks; Salad 2 240 Menu&&Kitchen&&Salads; Soup 1 210 Menu&&Kitchen&&Soups] [guestscount=1]",
+            "!12/3 -525.75 Anna [Tea 1.5 75.75 Menu&&Drinks; Salad 2 240 Menu&&Kitchen&&Salads; Soup 1 210 Menu&&Kitchen&&Soups] [guestscount=1]"
         };
 
         private readonly int _port;

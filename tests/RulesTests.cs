@@ -54,7 +54,7 @@ namespace Mi.RK7.Tests
         {
             var item = new orderItem {OrderSum = "0", FinishTime = new DateTime(2026, 12, 1, 14, 0, 0)};
             var cheque = _builder.CreateRefundCheque(item, SampleOrder("3-deleted.xml"), false);
-            Assert.Equal("!12/3 -290 Anna [Tea 1 50 Menu&&Drinks; Salad 2 240 Menu&&Kitchen&&Salads] [guestscount=1]",
+            Assert.Equal("!12/3 -525.75 Anna [Tea 1.5 75.75 Menu&&Drinks; Salad 2 240 Menu&&Kitchen&&Salads; Soup 1 210 Menu&&Kitchen&&Soups] [guestscount=1]",
                 CollectingContext.Describe(cheque));
             Assert.Equal(UnixSeconds(new DateTime(2026, 12, 1, 14, 20, 0)), cheque.Time);
         }
