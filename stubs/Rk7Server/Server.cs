@@ -15,6 +15,7 @@ namespace Rk7Server
     {
         private readonly HttpListener _listener = new HttpListener();
         private readonly string _dataFolder;
+        private volatile bool _closed;
 
         /// <param name="hostPort">host:port to listen on, a loopback address</param>
         public Server(string hostPort, string dataFolder)
@@ -43,6 +44,7 @@ namespace Rk7Server
 
         public void Dispose()
         {
+            _closed = true;
             _listener.Close();
         }
 
@@ -55,7 +57,7 @@ namespace Rk7Server
                 {
                     context = _listener.GetContext();
                 }
-                catch (Exception) when (!_listener.IsListening)
+                catch (Exception) when (_closed)
                 {
                     return;
                 }
