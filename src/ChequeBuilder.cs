@@ -198,8 +198,8 @@ namespace Mi.RK7
                         int quantity = int.Parse(combo.count);
                         return new ChequePositionsModel(
                             combo.name,
-                            (double) quantity,
-                            (double) (quantity*price),
+                            quantity,
+                            quantity*price,
                             0.0,
                             _categoryResolver.Resolve(combo.id)
                             );
@@ -272,7 +272,7 @@ namespace Mi.RK7
         public List<resDishItem> GetDishesFromOrder(resOrderItem order)
         {
             if (order == null) return new List<resDishItem>();
-            var dishes = order.Session
+            return order.Session
                 .Where(s => s.Items != null)
                 .SelectMany(s => s.Items, (s, i) => i)
                 .OfType<resDishItem>()
@@ -281,13 +281,12 @@ namespace Mi.RK7
                             || d.quantity == 0
                 )
                 .ToList();
-            return dishes;
         }
 
         public List<comboComponent> GetCombosComponentsFromOrder(resOrderItem order)
         {
             if (order == null) return new List<comboComponent>();
-            var dishesComponents = order.Session
+            return order.Session
                 .Where(s => s.Items != null)
                 .SelectMany(s => s.Items, (s, i) => i)
                 .OfType<resComboItem>()
@@ -296,7 +295,6 @@ namespace Mi.RK7
                 )
                 .SelectMany(c => c.Component, (s, i) => i)
                 .ToList();
-            return dishesComponents;
         }
 
         public long GetSumFromPrintCheck(resOrderItem order)
