@@ -231,14 +231,14 @@ namespace Mi.RK7
                 var xml = new XmlSerializer(typeof (Models.resGetOrderList.RK7QueryResult1));
                 using (TextReader reader = new StringReader(ordersString))
                 {
-                    var receitsList = xml.Deserialize(CreateSafeReader(reader)) as Models.resGetOrderList.RK7QueryResult1;
+                    var orderList = xml.Deserialize(CreateSafeReader(reader)) as Models.resGetOrderList.RK7QueryResult1;
                     // An empty or missing visit list returns before lastversion is read, so the
                     // stored version stays unchanged.
-                    if (receitsList == null || receitsList.Visit == null || receitsList.Visit.Length == 0)
+                    if (orderList == null || orderList.Visit == null || orderList.Visit.Length == 0)
                         return result;
-                    _lastReceivedVersion = receitsList.lastversion;
+                    _lastReceivedVersion = orderList.lastversion;
                     // Orders are flattened across all visits, and only finished ones are kept.
-                    result = receitsList.Visit.SelectMany(o => o.Orders, (v, o) => o).Where(o => o.Finished).ToList();
+                    result = orderList.Visit.SelectMany(o => o.Orders, (v, o) => o).Where(o => o.Finished).ToList();
                 }
             }
             return result;
