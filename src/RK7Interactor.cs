@@ -23,9 +23,9 @@ namespace Mi.RK7
             : base(ctx, descriptor)
         {
 
-            var mRk7XmlDataSource = new DataSourceImpl(Ctx.Log, descriptor.HostString);
+            var rk7XmlDataSource = new DataSourceImpl(Ctx.Log, descriptor.HostString);
 
-            DataSource = () => mRk7XmlDataSource;
+            DataSource = () => rk7XmlDataSource;
             var filter = new KKMGMSuite.SDK.LastIdsFilter(descriptor.LastIdFilterSize);
             var deliveryChecker = new DeliveryChecker(descriptor.DeliveryNameString);
             _categoryResolver = new CategoryResolver(Ctx.Log);
@@ -41,7 +41,7 @@ namespace Mi.RK7
                     _menuPoller.Stop();
                     _ordersPoller.Start();
                     _refundPoller?.Start();
-                    Ctx.Log.Info(this, $"Menu has been loaded, starting polling of orders");
+                    Ctx.Log.Info(this, "Menu has been loaded, starting polling of orders");
                 }
             }, Ctx.Log);
         }
@@ -70,7 +70,7 @@ namespace Mi.RK7
 
         private IDataSource GetDataSource()
         {
-            return DataSource.Invoke();
+            return DataSource();
         }
     }
 }
