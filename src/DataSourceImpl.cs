@@ -82,10 +82,10 @@ namespace Mi.RK7
                 {
                     // The response bytes are decoded as UTF-8, even though the queries declare
                     // windows-1251.
-                    var st = Encoding.UTF8.GetString(outputStream.ToArray());
+                    var response = Encoding.UTF8.GetString(outputStream.ToArray());
                     // The full response body is written to the info log on every call.
-                    _log.Info(this, "Response is" + st);
-                    return st;
+                    _log.Info(this, "Response is" + response);
+                    return response;
                 }
             }
             return null;
