@@ -323,8 +323,7 @@ namespace Mi.RK7
         /// </summary>
         public static long GetTimeSeconds(DateTime dt)
         {
-            return (long) Math.Round((dt.ToUniversalTime() -
-                                      new DateTime(1970, 01, 01, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds);
+            return (long) Math.Round((dt.ToUniversalTime() - DateTime.UnixEpoch).TotalSeconds);
         }
     }
 }
