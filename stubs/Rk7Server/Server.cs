@@ -4,24 +4,30 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
-using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Extensions.Logging;
 
 namespace Rk7Server
 {
     public class Server : IDisposable
     {
-        private readonly HttpListener _listener = new HttpListener();
+        private readonly WebApplication _app;
         private readonly string _dataFolder;
-        private volatile bool _closed;
 
         /// <param name="hostPort">host:port to listen on, a loopback address</param>
         public Server(string hostPort, string dataFolder)
         {
             _dataFolder = dataFolder;
-            _listener.Prefixes.Add("http://" + hostPort + "/");
+            var builder = WebApplication.CreateSlimBuilder();
+            builder.Logging.ClearProviders();
+            builder.WebHost.UseUrls("http://" + hostPort);
+            _app = builder.Build();
+            _app.MapPost("/rk7api/v0/xmlinterface.xml", Answer);
         }
 
         public static void Main(string[] args)
@@ -31,63 +37,37 @@ namespace Rk7Server
                 Console.Error.WriteLine("usage: Rk7Server <host:port> <data folder>");
                 Environment.Exit(2);
             }
-            new Server(args[0], args[1]).Start();
+            var server = new Server(args[0], args[1]);
+            server.Start();
             Console.WriteLine("RK7 stand-in on http://" + args[0] + "/ serving " + Path.GetFullPath(args[1]) + "; Ctrl+C stops it");
-            Thread.Sleep(Timeout.Infinite);
+            server._app.WaitForShutdown();
         }
 
         public void Start()
         {
-            _listener.Start();
-            new Thread(Listen) {IsBackground = true}.Start();
+            _app.Start();
         }
 
         public void Dispose()
         {
-            _closed = true;
-            _listener.Close();
+            _app.StopAsync().Wait();
+            _app.DisposeAsync().AsTask().Wait();
         }
 
-        private void Listen()
+        private async Task Answer(HttpContext context)
         {
-            while (true)
+            XElement result;
+            try
             {
-                HttpListenerContext context;
-                try
-                {
-                    context = _listener.GetContext();
-                }
-                catch (Exception) when (_closed)
-                {
-                    return;
-                }
-                Answer(context);
+                var query = XElement.Parse(await new StreamReader(context.Request.Body).ReadToEndAsync());
+                result = Execute(query.Element("RK7CMD"));
             }
-        }
-
-        private void Answer(HttpListenerContext context)
-        {
-            using (var response = context.Response)
+            catch (Exception ex)
             {
-                if (context.Request.HttpMethod != "POST" || context.Request.Url.AbsolutePath != "/rk7api/v0/xmlinterface.xml")
-                {
-                    response.StatusCode = 404;
-                    return;
-                }
-                XElement result;
-                try
-                {
-                    var query = XElement.Parse(new StreamReader(context.Request.InputStream).ReadToEnd());
-                    result = Execute(query.Element("RK7CMD"));
-                }
-                catch (Exception ex)
-                {
-                    result = Error("", ex.Message);
-                }
-                var body = Encoding.UTF8.GetBytes(result.ToString());
-                response.ContentType = "text/xml; charset=utf-8";
-                response.OutputStream.Write(body, 0, body.Length);
+                result = Error("", ex.Message);
             }
+            context.Response.ContentType = "text/xml; charset=utf-8";
+            await context.Response.WriteAsync(result.ToString());
         }
 
         private XElement Execute(XElement command)
